@@ -1,0 +1,7 @@
+namespace Talneto.BaselineZ.Geology.Core.Objects
+{
+    public class PropertyTemplate
+    {
+        public string Name { get; set; }
+    }
+}

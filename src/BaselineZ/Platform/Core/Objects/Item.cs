@@ -1,0 +1,12 @@
+namespace Talneto.BaselineZ.Platform.Core.Objects
+{
+    public class Item
+    {
+        public string Name { get; }
+
+        public Item(string name)
+        {
+            Name = name;
+        }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Talneto.BaselineZ.Platform.Core.Services.Interfaces
+{
+    public interface IService
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Talneto.BaselineZ.Platform.Unity.Services
+{
+    public enum ApplicationType
+    {
+        OCULUS,
+        PCVR,
+        PCIGLOO
+    }
+}
