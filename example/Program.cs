@@ -50,10 +50,7 @@ namespace Talneto.BaselineZ.Example
             var unitSystemService = new UnitSystemService();
             var commandBus = new CommandBus();
             commandBus.RegisterHandler<ItemPropertyUpdateFilterCommandDto>(dto => Console.WriteLine($"  renderer: filter command for {dto.ItemDescriptor.Name}"));
-            var container = new DiContainer();
-            container.BindInstance<IUnitSystemService>(unitSystemService);
-            container.BindInstance<IColorsetService>(colorsetService);
-            container.BindInstance<ICommandBus>(commandBus);
+            var container = Install(colorsetService, unitSystemService, commandBus);
             var depth = new Property { PropertyTemplate = new PropertyTemplate { Name = "Depth" }, Min = 1000, Max = 3000 };
             var facies = new Property { PropertyTemplate = new PropertyTemplate { Name = "Facies" }, IsDiscrete = true };
 
@@ -93,7 +90,16 @@ namespace Talneto.BaselineZ.Example
             Console.WriteLine($", after a success result {request.IsSuccess()}");
         }
 
-        private static ColorTable CreateTable(string name, bool isDiscrete, int colorInterpolation, params Color[] colors)
+        public static DiContainer Install(IColorsetService colorsetService, IUnitSystemService unitSystemService, ICommandBus commandBus)
+        {
+            var container = new DiContainer();
+            container.BindInstance(colorsetService);
+            container.BindInstance(unitSystemService);
+            container.BindInstance(commandBus);
+            return container;
+        }
+
+        public static ColorTable CreateTable(string name, bool isDiscrete, int colorInterpolation, params Color[] colors)
         {
             var table = new ColorTable(name, isDiscrete);
             for (int i = 0; i < colors.Length; i++)
@@ -105,7 +111,7 @@ namespace Talneto.BaselineZ.Example
             return table;
         }
 
-        private static ItemViewModel CreateItem(string name, PropertyViewModel propertyViewModel)
+        public static ItemViewModel CreateItem(string name, PropertyViewModel propertyViewModel)
         {
             var item = new ItemViewModel(new Item(name)) { CurrentPropertyViewModel = propertyViewModel };
             item.PropertyViewModels.Add(propertyViewModel);
