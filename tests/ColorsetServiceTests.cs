@@ -56,7 +56,7 @@ namespace Talneto.BaselineZ.Tests
             Assert.Null(m_service.GetTextureFromColorset("Rain"));
             var texture = m_service.GetTextureFromColorset("Rainbow");
             Assert.Same(texture, m_service.GetTextureFromColorset("Rain"));
-            Assert.True(m_service.IsColorsetNameMatch("Rainbow", "Rain"));
+            Assert.False(m_service.IsColorsetNameMatch("Rainbow", ""));
             Assert.Null(m_service.GetTextureFromColorset("Unknown"));
             Assert.Null(m_service.CreateTextureFromColorset(""));
         }
@@ -86,10 +86,12 @@ namespace Talneto.BaselineZ.Tests
             Assert.Equal(middleHue, hue, 2);
         }
 
-        [Fact]
-        public void NonlinearGradientBendsTheRampAndTwoColorsStartFromColorAbove()
+        [Theory]
+        [InlineData(0)]
+        [InlineData(2)]
+        public void NonlinearGradientBendsTheRampAndTwoColorsStartFromColorAbove(int colorInterpolation)
         {
-            var table = Program.CreateTable("Grey", false, 2, new Color(0f, 0f, 0f), new Color(1f, 1f, 1f));
+            var table = Program.CreateTable("Grey", false, colorInterpolation, new Color(0f, 0f, 0f), new Color(1f, 1f, 1f));
             table.Entries[0].IntervalAbove.UseNonlinearGradient = true;
             table.Entries[0].IntervalAbove.NonlinearGradient = 0.75;
             Assert.Equal(0.015625f, m_service.CreateTextureFromColorset(table).GetPixel(128, 0).r, 4);

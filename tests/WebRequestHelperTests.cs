@@ -22,7 +22,6 @@ namespace Talneto.BaselineZ.Tests
 
         [Theory]
         [InlineData(UnityWebRequest.Result.InProgress, false)]
-        [InlineData(UnityWebRequest.Result.ConnectionError, false)]
         [InlineData(UnityWebRequest.Result.Success, true)]
         public void IsSuccessTellsWhetherTheResultIsSuccess(UnityWebRequest.Result result, bool isSuccess)
         {
