@@ -29,7 +29,7 @@ namespace Talneto.BaselineZ.Tests
             m_colorTableService.RegisterColorTable(Program.CreateTable("Rainbow", false, 2, Red, Green, Blue));
 
             var texture = m_service.GetTextureFromColorset("Rainbow");
-            Assert.Equal(("table_Rainbow", 19, FilterMode.Bilinear), (texture.name, texture.width, texture.filterMode));
+            Assert.Equal(("table_Rainbow", 19, FilterMode.Bilinear, 5), (texture.name, texture.width, texture.filterMode, texture.mipmapCount));
             Assert.Equal(new[] { Red, Green, Blue }, new[] { texture.GetPixel(0, 0), texture.GetPixel(9, 0), texture.GetPixel(18, 0) });
             Assert.Same(texture, m_service.GetTextureFromColorset("Rainbow"));
             Assert.Same(texture, m_service.CreateTextureFromColorset("Rainbow"));

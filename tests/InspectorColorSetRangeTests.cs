@@ -55,6 +55,7 @@ namespace Talneto.BaselineZ.Tests
         public void ResetsGoBackToTheWholeRange()
         {
             m_propertyViewModel.SetAndSyncValue(nameof(PropertyViewModel.PropertyRange), new Vector2(0.2f, 0.6f));
+            Assert.Equal((0.25f, 0.55f), (m_scene.Get<Slider>("m_maxSlider").minValue, m_scene.Get<Slider>("m_minSlider").maxValue));
 
             m_scene.Get<Button>("m_minInputFieldReset").onClick.Invoke();
             Assert.Equal(new Vector2(0f, 0.6f), m_propertyViewModel.PropertyRange);

@@ -21,8 +21,10 @@ namespace Talneto.BaselineZ.Tests
             m_scene.Submit("m_maxInputField", "2500");
             Assert.Equal(new Vector2(0.25f, 0.75f), logSet.PropertyRange);
             Assert.Equal(("1500", "2500"), Texts);
+            Assert.Equal(0.7f, m_scene.Get<Slider>("m_minSlider").maxValue, 4);
 
             m_scene.Get<Button>("m_minInputFieldReset").onClick.Invoke();
+            Assert.Equal(0.05f, m_scene.Get<Slider>("m_maxSlider").minValue, 4);
             m_unitSystemService.CurrentUnitSystem = UnitSystem.Field;
             Assert.Equal(("3280.84", "8202.1"), Texts);
 

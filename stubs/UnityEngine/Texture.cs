@@ -6,6 +6,7 @@ namespace UnityEngine
         public string name { get; set; }
         public int width { get; protected set; }
         public int height { get; protected set; }
+        public int mipmapCount { get; protected set; }
         public TextureWrapMode wrapMode { get; set; }
         public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
     }

@@ -9,6 +9,7 @@ namespace UnityEngine
         {
             this.width = width;
             this.height = height;
+            mipmapCount = mipChain ? (int)System.Math.Log2(System.Math.Max(width, height)) + 1 : 1;
             m_pixels = new Color[width * height];
         }
 

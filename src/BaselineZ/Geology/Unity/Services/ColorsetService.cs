@@ -130,7 +130,7 @@ namespace Talneto.BaselineZ.Geology.Unity.Services
                     AppType == ApplicationType.PCIGLOO;
 
 
-                colorTableTexture = new Texture2D(width, 1, TextureFormat.RGBA32, false, useMipMaps);
+                colorTableTexture = new Texture2D(width, 1, TextureFormat.RGBA32, useMipMaps, false);
                 for (int i = 0; i < tableSize - 1; i++)
                 {
                     int startPosition = i * steps;

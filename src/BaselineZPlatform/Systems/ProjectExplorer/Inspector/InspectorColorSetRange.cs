@@ -123,7 +123,7 @@ namespace Talneto.BaselineZPlatform.Systems.ProjectExplorer.Inspector
         {
             m_minInputField.SetTextWithoutNotify(PropertyRangeResolver.DenormalizePropertyValueToDisplayString(m_unitSystemService, CurrentPropertyViewModel.Property, (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x));
             var tmpValue = m_maxSlider.Slider.value;
-            m_maxSlider.Slider.minValue = m_minSlider.Slider.value + 0.05f;
+            m_maxSlider.Slider.minValue = (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x + 0.05f;
             m_minSlider.Slider.SetValueWithoutNotify((CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x);
             m_maxSlider.GetComponent<RectTransform>().SetWidth((m_maxSlider.Slider.maxValue - m_maxSlider.Slider.minValue) * m_colorSetRangeImage.GetComponent<RectTransform>().rect.width);
             m_maxSlider.Slider.SetValueWithoutNotify(tmpValue);
@@ -134,7 +134,7 @@ namespace Talneto.BaselineZPlatform.Systems.ProjectExplorer.Inspector
         {
             m_maxInputField.SetTextWithoutNotify(PropertyRangeResolver.DenormalizePropertyValueToDisplayString(m_unitSystemService, CurrentPropertyViewModel.Property, (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.y));
             var tmpValue = m_minSlider.Slider.value;
-            m_minSlider.Slider.maxValue = m_maxSlider.Slider.value - 0.05f;
+            m_minSlider.Slider.maxValue = (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.y - 0.05f;
             m_maxSlider.Slider.SetValueWithoutNotify((CurrentPropertyViewModel as IColorSetProvider).PropertyRange.y);
             m_minSlider.GetComponent<RectTransform>().SetWidth(m_minSlider.Slider.maxValue * m_colorSetRangeImage.GetComponent<RectTransform>().rect.width);
             m_minSlider.Slider.SetValueWithoutNotify(tmpValue);

@@ -105,7 +105,7 @@ namespace Talneto.BaselineZPlatform.Systems.ProjectExplorer.Inspector
             }
             m_minInputField.SetTextWithoutNotify(PropertyRangeResolver.DenormalizePropertyValueToDisplayString(m_unitSystemService, ViewModel.GetActiveProperty(), ViewModel.PropertyRange.x));
             var tmpValue = m_maxSlider.value;
-            m_maxSlider.minValue = m_minSlider.value + 0.05f;
+            m_maxSlider.minValue = ViewModel.PropertyRange.x + 0.05f;
             m_minSlider.SetValueWithoutNotify(ViewModel.PropertyRange.x);
             m_maxSlider.GetComponent<RectTransform>().SetWidth((m_maxSlider.maxValue - m_maxSlider.minValue) * m_colorSetRangeImage.GetComponent<RectTransform>().rect.width);
 
@@ -122,7 +122,7 @@ namespace Talneto.BaselineZPlatform.Systems.ProjectExplorer.Inspector
             }
             m_maxInputField.SetTextWithoutNotify(PropertyRangeResolver.DenormalizePropertyValueToDisplayString(m_unitSystemService, ViewModel.GetActiveProperty(), ViewModel.PropertyRange.y));
             var tmpValue = m_minSlider.value;
-            m_minSlider.maxValue = m_maxSlider.value - 0.05f;
+            m_minSlider.maxValue = ViewModel.PropertyRange.y - 0.05f;
             m_maxSlider.SetValueWithoutNotify(ViewModel.PropertyRange.y);
             m_minSlider.GetComponent<RectTransform>().SetWidth(m_minSlider.maxValue * m_colorSetRangeImage.GetComponent<RectTransform>().rect.width);
             m_minSlider.SetValueWithoutNotify(tmpValue);
