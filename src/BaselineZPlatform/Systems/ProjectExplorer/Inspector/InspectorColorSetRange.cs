@@ -155,10 +155,10 @@ namespace Talneto.BaselineZPlatform.Systems.ProjectExplorer.Inspector
         private void SetImage()
         {
             Rect uvRect = m_colorSetRangeImage.uvRect;
-            var d = CurrentPropertyViewModel.InvertRange;
-            var x = (d ? -1 : 1) / ((CurrentPropertyViewModel as IColorSetProvider).PropertyRange.y - (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x);
-            var x1 = d ? 1 + -x * (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x : -x * (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x;
-            m_colorSetRangeImage.uvRect = new Rect(x1, uvRect.y, x, uvRect.height);
+            var invertRange = CurrentPropertyViewModel.InvertRange;
+            var uvWidth = (invertRange ? -1 : 1) / ((CurrentPropertyViewModel as IColorSetProvider).PropertyRange.y - (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x);
+            var uvX = invertRange ? 1 + -uvWidth * (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x : -uvWidth * (CurrentPropertyViewModel as IColorSetProvider).PropertyRange.x;
+            m_colorSetRangeImage.uvRect = new Rect(uvX, uvRect.y, uvWidth, uvRect.height);
         }
 
         private void OnMinSliderChanged(float value)

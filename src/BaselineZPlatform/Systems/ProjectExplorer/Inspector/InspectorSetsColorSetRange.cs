@@ -143,10 +143,10 @@ namespace Talneto.BaselineZPlatform.Systems.ProjectExplorer.Inspector
         private void SetImage()
         {
             Rect uvRect = m_colorSetRangeImage.uvRect;
-            var d = ViewModel.InvertRange;
-            var x = (d ? -1 : 1) / (ViewModel.PropertyRange.y - ViewModel.PropertyRange.x);
-            var x1 = d ? 1 + -x * ViewModel.PropertyRange.x : -x * ViewModel.PropertyRange.x;
-            m_colorSetRangeImage.uvRect = new Rect(x1, uvRect.y, x, uvRect.height);
+            var invertRange = ViewModel.InvertRange;
+            var uvWidth = (invertRange ? -1 : 1) / (ViewModel.PropertyRange.y - ViewModel.PropertyRange.x);
+            var uvX = invertRange ? 1 + -uvWidth * ViewModel.PropertyRange.x : -uvWidth * ViewModel.PropertyRange.x;
+            m_colorSetRangeImage.uvRect = new Rect(uvX, uvRect.y, uvWidth, uvRect.height);
         }
 
         private void OnMinSliderChanged(float value)
