@@ -87,10 +87,10 @@ namespace Talneto.BaselineZPlatform.Systems.ProjectExplorer.Inspector
 
         protected override bool IsConditionFullfilled()
         {
-            var c1 = base.IsConditionFullfilled();
-            var c2 = CurrentPropertyViewModel != null && CurrentPropertyViewModel.Property != null && CurrentPropertyViewModel.Property.IsDiscrete;
+            var isBaseConditionMet = base.IsConditionFullfilled();
+            var isDiscrete = CurrentPropertyViewModel != null && CurrentPropertyViewModel.Property != null && CurrentPropertyViewModel.Property.IsDiscrete;
 
-            return c1 && !c2;
+            return isBaseConditionMet && !isDiscrete;
         }
 
         protected override void OnPropertyViewModelChanged()

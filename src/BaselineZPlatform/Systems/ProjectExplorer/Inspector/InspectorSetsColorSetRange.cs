@@ -74,10 +74,10 @@ namespace Talneto.BaselineZPlatform.Systems.ProjectExplorer.Inspector
         }
         protected override bool IsConditionFullfilled()
         {
-            var c1 = base.IsConditionFullfilled();
-            var c2 = ViewModel.GetActiveProperty() != null && ViewModel.GetActiveProperty().IsDiscrete;
+            var isBaseConditionMet = base.IsConditionFullfilled();
+            var isDiscrete = ViewModel.GetActiveProperty() != null && ViewModel.GetActiveProperty().IsDiscrete;
 
-            return c1 && !c2;
+            return isBaseConditionMet && !isDiscrete;
         }
 
         protected override void OnPropertyChanged(string propertyName)
