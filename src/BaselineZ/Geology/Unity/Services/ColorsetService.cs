@@ -229,16 +229,16 @@ namespace Talneto.BaselineZ.Geology.Unity.Services
 
 
         static List<Color> GenerateColorTable(
-            ColorTableEntry color1,
-            ColorTableEntry color2,
+            ColorTableEntry entry1,
+            ColorTableEntry entry2,
             int steps,
             int colorInterpolation)
         {
             switch (colorInterpolation)
             {
-                case 0: return GenerateColorTableHSV(color1, color2, steps, true);
-                case 1: return GenerateColorTableHSV(color1, color2, steps, false);
-                case 2: return GenerateColorTableRGB(color1, color2, steps);
+                case 0: return GenerateColorTableHSV(entry1, entry2, steps, true);
+                case 1: return GenerateColorTableHSV(entry1, entry2, steps, false);
+                case 2: return GenerateColorTableRGB(entry1, entry2, steps);
             }
             return null;
         }
