@@ -149,9 +149,8 @@ namespace Talneto.BaselineZ.Geology.Unity.Services
                 for (int i = 0; i < tableSize; i++)
                 {
                     var entry = colorTable.Entries[i];
-                    int startPosition = i;
                     Color firstColor = entry.ColorBelow;
-                    colorTableTexture.SetPixel(startPosition, 0, firstColor);
+                    colorTableTexture.SetPixel(i, 0, firstColor);
                 }
             }
 
